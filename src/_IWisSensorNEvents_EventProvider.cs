@@ -1,0 +1,95 @@
+#pragma warning disable 1591
+
+namespace WisSensorNLibLib
+{
+    using System;
+    using System.Runtime.InteropServices.ComTypes;
+    using System.Collections;
+
+    internal sealed class _IWisSensorNEvents_EventProvider : _IWisSensorNEvents_Event, IDisposable
+    {
+        private void Init()
+        {
+            IConnectionPoint tmp = null;
+            Guid g = new Guid(new byte[] { 0xB5, 0xA0, 0xF2, 0x60, 0xF0, 0x55, 0x7A, 0x45, 0xA7, 0x84, 0x40, 0x0A, 0x0F, 0x9A, 0x85, 0x06 });
+            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
+            m_ConnectionPoint = (IConnectionPoint)tmp;
+
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        public void add_DataEvent(_IWisSensorNEvents_DataEventEventHandler handler)
+        {
+            _IWisSensorNEvents_SinkHelper sinkHelper;
+            int cookie;
+            lock (this)
+            {
+                // The connection point is looked up on the first handler, and again after the last
+                // handler is removed.
+                if (m_ConnectionPoint == null)
+                    Init();
+
+                sinkHelper = new _IWisSensorNEvents_SinkHelper();
+                cookie = 0;
+
+                // Each added handler gets its own sink and Advise cookie, so adding the same
+                // handler twice creates two sinks.
+                m_ConnectionPoint.Advise(sinkHelper, out cookie);
+                sinkHelper.m_dwCookie = cookie;
+                sinkHelper.m_DataEventDelegate = handler;
+                m_aEventSinkHelpers.Add(sinkHelper);
+            }
+        }
+
+        public void remove_DataEvent(_IWisSensorNEvents_DataEventEventHandler handler)
+        {
+            lock (this)
+            {
+                // This is null before any handler is added and after the last one is removed, so
+                // removing then does nothing.
+                if (m_aEventSinkHelpers != null)
+                {
+                    int index;
+                    int count = m_aEventSinkHelpers.Count;
+                    _IWisSensorNEvents_SinkHelper sinkHelper;
+
+                    for (index = 0; index < count; ++index)
+                    {
+                        sinkHelper = (_IWisSensorNEvents_SinkHelper)m_aEventSinkHelpers[index];
+                        // Handlers match by delegate equality, and only the first match is
+                        // removed, so a handler added twice needs two removals.
+                        if ((sinkHelper.m_DataEventDelegate != null) && (sinkHelper.m_DataEventDelegate.Equals(handler)))
+                        {
+                            m_aEventSinkHelpers.RemoveAt(index);
+                            m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                            // count was read before RemoveAt, so this runs when the last sink
+                            // goes; the point is released and the next add calls Init again.
+                            if(count == 1)
+                            {
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                                m_ConnectionPoint = null;
+                                m_aEventSinkHelpers = null;
+                            }
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        public _IWisSensorNEvents_EventProvider(Object container)
+        {
+            m_ConnectionPointContainer = (IConnectionPointContainer)container;
+        }
+
+        public void Dispose()
+        {
+            this.Finalize();
+            GC.SuppressFinalize(this);
+        }
+
+        private IConnectionPointContainer m_ConnectionPointContainer = default;
+        private ArrayList m_aEventSinkHelpers = default;
+        private IConnectionPoint m_ConnectionPoint = default;
+    }
+}
