@@ -101,6 +101,8 @@ namespace WisSensorNLibLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(9)]
         public virtual extern void IdentifyCapture();
+        
+        public virtual extern event _IWisSensorNEvents_DataEventEventHandler DataEvent;
     }
     
     /// <summary>

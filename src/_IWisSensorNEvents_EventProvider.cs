@@ -77,14 +77,38 @@ namespace WisSensorNLibLib
             }
         }
 
+        event _IWisSensorNEvents_DataEventEventHandler _IWisSensorNEvents_Event.DataEvent
+        {
+            add { add_DataEvent(value); }
+            remove { remove_DataEvent(value); }
+        }
+
         public _IWisSensorNEvents_EventProvider(Object container)
         {
             m_ConnectionPointContainer = (IConnectionPointContainer)container;
         }
 
+        ~_IWisSensorNEvents_EventProvider()
+        {
+            UnadviseAll();
+        }
+
+        private void UnadviseAll()
+        {
+            lock (this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_IWisSensorNEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+            }
+        }
+
         public void Dispose()
         {
-            this.Finalize();
+            UnadviseAll();
             GC.SuppressFinalize(this);
         }
 
