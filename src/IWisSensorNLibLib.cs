@@ -8,7 +8,7 @@ namespace WisSensorNLibLib
     /// route a call to the wrong method.
     /// </summary>
     [ComImport()]
-    [TypeLibType(((short)(4288)))]
+    [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
     [Guid("04580B35-8303-4D82-9606-713E73B8EB0D")]
     public interface IWisSensorN
     {
@@ -57,7 +57,7 @@ namespace WisSensorNLibLib
     
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("0A9D594D-31D6-4D65-B686-625333B7FB2E")]
-    [TypeLibType(((short)(2)))]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces("WisSensorNLibLib._IWisSensorNEvents\0\0")]
     [ComImport()]
     public class WisSensorNClass : IWisSensorN, WisSensorN, _IWisSensorNEvents_Event
@@ -110,8 +110,8 @@ namespace WisSensorNLibLib
     /// template string.
     /// </summary>
     [ComImport()]
-    [InterfaceType(((short)(2)))]
-    [TypeLibType(((short)(4096)))]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("60F2A0B5-55F0-457A-A784-400A0F9A8506")]
     public interface _IWisSensorNEvents
     {
