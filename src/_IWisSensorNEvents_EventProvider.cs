@@ -10,10 +10,8 @@ namespace WisSensorNLibLib
     {
         private void Init()
         {
-            IConnectionPoint tmp = null;
-            Guid g = new Guid(new byte[] { 0xB5, 0xA0, 0xF2, 0x60, 0xF0, 0x55, 0x7A, 0x45, 0xA7, 0x84, 0x40, 0x0A, 0x0F, 0x9A, 0x85, 0x06 });
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (IConnectionPoint)tmp;
+            Guid g = typeof(_IWisSensorNEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
 
             m_aEventSinkHelpers = new ArrayList();
         }
@@ -21,7 +19,6 @@ namespace WisSensorNLibLib
         public void add_DataEvent(_IWisSensorNEvents_DataEventEventHandler handler)
         {
             _IWisSensorNEvents_SinkHelper sinkHelper;
-            int cookie;
             lock (this)
             {
                 // The connection point is looked up on the first handler, and again after the last
@@ -30,12 +27,10 @@ namespace WisSensorNLibLib
                     Init();
 
                 sinkHelper = new _IWisSensorNEvents_SinkHelper();
-                cookie = 0;
 
                 // Each added handler gets its own sink and Advise cookie, so adding the same
                 // handler twice creates two sinks.
-                m_ConnectionPoint.Advise(sinkHelper, out cookie);
-                sinkHelper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
                 sinkHelper.m_DataEventDelegate = handler;
                 m_aEventSinkHelpers.Add(sinkHelper);
             }
